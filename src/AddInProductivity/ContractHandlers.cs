@@ -1,6 +1,6 @@
-using Evritra.VantageService.Utilities;
-using Evritra.VantageService.Utilities.Contract;
-using Evritra.VantageService.Utilities.LogUtil;
+using Lenovo.VantageService.Utilities;
+using Lenovo.VantageService.Utilities.Contract;
+using Lenovo.VantageService.Utilities.LogUtil;
 using WeltaDor.PayloadTypes;
 using WeltaDor.ProductivityUtility;
 using WeltaDor.SmartAppearance;

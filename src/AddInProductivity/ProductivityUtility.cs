@@ -1,5 +1,5 @@
-using Evritra.VantageService.Utilities;
-using Evritra.VantageService.Utilities.LogUtil;
+using Lenovo.VantageService.Utilities;
+using Lenovo.VantageService.Utilities.LogUtil;
 using WeltaDor.PayloadTypes;
 
 namespace WeltaDor.ProductivityUtility

@@ -1,5 +1,4 @@
 using Lenovo.VantageService.Utilities.Addin;
-using Lenovo.VantageService.Utilities.Addin.PayloadType;
 using Lenovo.VantageService.Utilities.LogUtil;
 using System;
 using System.ComponentModel.Composition;

@@ -1,4 +1,4 @@
-using Evritra.VantageService.Utilities.Contract;
+using Lenovo.VantageService.Utilities.Contract;
 using System;
 
 namespace WeltaDor.Entry.Dispatcher

@@ -1,4 +1,3 @@
-using Lenovo.VantageService.Utilities.Addin.PayloadType;
 using Lenovo.VantageService.Utilities.Contract;
 using Lenovo.VantageService.Utilities.LogUtil;
 using Lenovo.VantageService.Utilities.SerializeUtil;
