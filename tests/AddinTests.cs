@@ -8,12 +8,12 @@ namespace WeltaDor.Tests
 {
     public class AddinTests
     {
-        // The add-in as the host gets it: the MEF export of WeltaDor.dll.
+        // The add-in as the host gets it, once: the MEF export of WeltaDor.dll.
+        private static readonly IAddin Addin = new CompositionContainer(new AssemblyCatalog(typeof(AddinEntry).Assembly)).GetExportedValue<IAddin>();
+
         public static Response Send(string contract, string command, string payload = "{}")
         {
-            var container = new CompositionContainer(new AssemblyCatalog(typeof(AddinEntry).Assembly));
-            var addin = container.GetExportedValue<IAddin>();
-            return addin.HandleRequest(new Request { Contract = contract, Command = command, Payload = payload }, null);
+            return Addin.HandleRequest(new Request { Contract = contract, Command = command, Payload = payload }, null);
         }
 
         [Fact]
