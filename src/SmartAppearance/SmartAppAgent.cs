@@ -1,10 +1,9 @@
 using Lenovo.VantageService.Utilities.LogUtil;
 using WeltaDor.PayloadTypes;
-using WeltaDor.SmartAppearance;
 using Newtonsoft.Json.Linq;
 using System;
 
-namespace WeltaDor
+namespace WeltaDor.SmartAppearance
 {
     public class SmartAppAgent
     {
