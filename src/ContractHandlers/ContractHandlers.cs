@@ -1,11 +1,9 @@
-using Lenovo.VantageService.Utilities;
 using Lenovo.VantageService.Utilities.Contract;
 using Lenovo.VantageService.Utilities.LogUtil;
 using WeltaDor.PayloadTypes;
 using WeltaDor.ProductivityUtility;
 using WeltaDor.SmartAppearance;
 using System;
-using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;

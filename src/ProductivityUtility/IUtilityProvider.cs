@@ -1,7 +1,3 @@
-using Lenovo.VantageService.Utilities;
-using Lenovo.VantageService.Utilities.LogUtil;
-using WeltaDor.PayloadTypes;
-
 namespace WeltaDor.ProductivityUtility
 {
     public interface IUtilityProvider

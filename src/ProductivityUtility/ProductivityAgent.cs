@@ -1,6 +1,3 @@
-using Lenovo.VantageService.Utilities.LogUtil;
-using Newtonsoft.Json.Linq;
-
 namespace WeltaDor.ProductivityUtility
 {
     public class ProductivityAgent

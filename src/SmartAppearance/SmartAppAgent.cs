@@ -1,6 +1,5 @@
 using Lenovo.VantageService.Utilities.LogUtil;
 using WeltaDor.PayloadTypes;
-using Newtonsoft.Json.Linq;
 using System;
 
 namespace WeltaDor.SmartAppearance

@@ -1,11 +1,7 @@
 using Lenovo.VantageService.Utilities.Contract;
-using Lenovo.VantageService.Utilities.LogUtil;
-using Lenovo.VantageService.Utilities.SerializeUtil;
 using WeltaDor.ContractHandlers;
 using System;
 using System.Collections.Generic;
-using System.Runtime;
-using System.Security.Principal;
 
 namespace WeltaDor.Entry.Dispatcher
 {
