@@ -68,7 +68,7 @@ namespace WeltaDor.ContractHandlers
 
                         IntPtr foreWnd = GetForegroundWindow();
                         IntPtr ptr1 = GetProcessHandleFromHwnd(foreWnd);
-                        DialogResult result = System.Windows.Forms.DialogResult.None;
+                        DialogResult result = DialogResult.None;
                         if (ptr1 != IntPtr.Zero && foreWnd != IntPtr.Zero)
                         {
                             Logger.Debug("InvokeFileOpenDialog 1");
@@ -129,7 +129,7 @@ namespace WeltaDor.ContractHandlers
             };
         }
 
-        public class WindowWrapper : System.Windows.Forms.IWin32Window
+        public class WindowWrapper : IWin32Window
         {
             public WindowWrapper(IntPtr handle)
             {

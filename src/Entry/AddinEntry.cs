@@ -1,4 +1,5 @@
 using Lenovo.VantageService.Utilities.Addin;
+using Lenovo.VantageService.Utilities.Contract;
 using Lenovo.VantageService.Utilities.LogUtil;
 using System;
 using System.ComponentModel.Composition;
@@ -15,10 +16,10 @@ namespace WeltaDor.Entry
                 return "WeltaDor";
             }
         }
-        public override Lenovo.VantageService.Utilities.Contract.Response HandleRequest(Lenovo.VantageService.Utilities.Contract.Request req, Action<Lenovo.VantageService.Utilities.Contract.Response> progressCallback)
+        public override Response HandleRequest(Request req, Action<Response> progressCallback)
         {
-            Lenovo.VantageService.Utilities.Contract.Response response = Dispatcher.RequestDispatcher.HandleRequest(req, progressCallback);
-            LogUtil.Logger.Info(response?.Payload?.ToString() ?? string.Empty);
+            Response response = Dispatcher.RequestDispatcher.HandleRequest(req, progressCallback);
+            LogUtil.Logger.Info(response?.Payload ?? string.Empty);
             return response;
         }
     }

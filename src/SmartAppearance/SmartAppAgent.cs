@@ -1,6 +1,7 @@
 using Lenovo.VantageService.Utilities.LogUtil;
 using WeltaDor.PayloadTypes;
 using System;
+using Windows.ApplicationModel.AppService;
 
 namespace WeltaDor.SmartAppearance
 {
@@ -48,7 +49,7 @@ namespace WeltaDor.SmartAppearance
                     response = _smartAppProvider.GetAppVersion(SmartAppProvider.LSAPackageFamilyName);
                     smartAppInfo.AppName = "LSA";
                 }
-                if (response is not null && response.Status == Windows.ApplicationModel.AppService.AppServiceResponseStatus.Success
+                if (response is not null && response.Status == AppServiceResponseStatus.Success
                     && response.Message.ContainsKey("Result"))
                 {
                     string result = response.Message["Result"].ToString();
@@ -95,11 +96,11 @@ namespace WeltaDor.SmartAppearance
                     // Smart Appearance - LSA
                     response = _smartAppProvider.GetBlurStatus(SmartAppProvider.LSAPackageFamilyName);
                 }
-                if (response is not null && response.Status == Windows.ApplicationModel.AppService.AppServiceResponseStatus.Success
+                if (response is not null && response.Status == AppServiceResponseStatus.Success
                     && response.Message.ContainsKey("Result"))
                 {
                     string? result = response.Message["Result"].ToString();
-                    status.Result = Convert.ToString(result);
+                    status.Result = result;
                     if (!string.IsNullOrEmpty(result) && result.Equals("Success", StringComparison.InvariantCultureIgnoreCase))
                     {
                         string? blurSwitch = response.Message["BlurSwitch"].ToString();
@@ -143,11 +144,11 @@ namespace WeltaDor.SmartAppearance
                     // Smart Appearance - LSA
                     response = _smartAppProvider.ToggleBlurSwitch(SmartAppProvider.LSAPackageFamilyName);
                 }
-                if (response is not null && response.Status == Windows.ApplicationModel.AppService.AppServiceResponseStatus.Success
+                if (response is not null && response.Status == AppServiceResponseStatus.Success
                     && response.Message.ContainsKey("Result"))
                 {
                     string? result = response.Message["Result"].ToString();
-                    switchStatus.Result = Convert.ToString(result);
+                    switchStatus.Result = result;
                     if (!string.IsNullOrEmpty(result) && 
                         (result.Equals("BlurOff", StringComparison.InvariantCultureIgnoreCase)
                         || result.Equals("BlurOn", StringComparison.InvariantCultureIgnoreCase)))
