@@ -42,12 +42,12 @@ namespace WeltaDor.ContractHandlers
         {
             var result = _prodAgent.ResetSystem();
 
-            CommonResult pr = new CommonResult { Result = result };
+            CommonResult resetResult = new CommonResult { Result = result };
             return new Response
             {
                 ErrorCode = SUCCESS_CODE,
                 ErrorDesc = string.Empty,
-                Payload = pr.ToJson(),
+                Payload = resetResult.ToJson(),
                 Type = ResponseType.COMMAND_RESPONSE_TYPE_RESULT
             };
         }
@@ -67,9 +67,9 @@ namespace WeltaDor.ContractHandlers
                         }
 
                         IntPtr foreWnd = GetForegroundWindow();
-                        IntPtr ptr1 = GetProcessHandleFromHwnd(foreWnd);
+                        IntPtr processHandle = GetProcessHandleFromHwnd(foreWnd);
                         DialogResult result = DialogResult.None;
-                        if (ptr1 != IntPtr.Zero && foreWnd != IntPtr.Zero)
+                        if (processHandle != IntPtr.Zero && foreWnd != IntPtr.Zero)
                         {
                             Logger.Debug("InvokeFileOpenDialog 1");
 
@@ -118,13 +118,13 @@ namespace WeltaDor.ContractHandlers
         public static Response SelectLogoDlg(string payload, Action<Response> progressCallback = null)
         {
             var req = SerializeUtil.Serialization<SelectLogoDlgRequest>.FromJson(payload);
-            SelectLogoDlgResult prr = new SelectLogoDlgResult();
-            prr.FilePath = SelectLogoDlg(req.Title, req.Filter);
+            SelectLogoDlgResult logoResult = new SelectLogoDlgResult();
+            logoResult.FilePath = SelectLogoDlg(req.Title, req.Filter);
             return new Response
             {
                 ErrorCode = SUCCESS_CODE,
                 ErrorDesc = string.Empty,
-                Payload = prr.ToJson(),
+                Payload = logoResult.ToJson(),
                 Type = ResponseType.COMMAND_RESPONSE_TYPE_RESULT
             };
         }
@@ -188,24 +188,24 @@ namespace WeltaDor.ContractHandlers
         }
         public static Response GetStatus(string payload, Action<Response> progressCallback = null)
         {
-            var blurStatus = new AppearanceStatus { IsNewVersion = false };
+            var appearanceStatus = new AppearanceStatus { IsNewVersion = false };
 
             var app = _smartAppAgent.GetAppVersion();
-            blurStatus.IsNewVersion = app.IsNewVersion;
-            blurStatus.AppVersion = app.AppVersion;
+            appearanceStatus.IsNewVersion = app.IsNewVersion;
+            appearanceStatus.AppVersion = app.AppVersion;
 
             if (app.IsNewVersion)
             {
                 var status = _smartAppAgent.GetBlurStatus();
-                blurStatus.IsBlur = status.IsBlur;
-                blurStatus.BlurValue = status.BlurValue;
+                appearanceStatus.IsBlur = status.IsBlur;
+                appearanceStatus.BlurValue = status.BlurValue;
             }
 
             return new Response
             {
                 ErrorCode = SUCCESS_CODE,
                 ErrorDesc = string.Empty,
-                Payload = blurStatus.ToJson(),
+                Payload = appearanceStatus.ToJson(),
                 Type = ResponseType.COMMAND_RESPONSE_TYPE_RESULT
             };
         }

@@ -13,19 +13,19 @@ namespace WeltaDor.ProductivityUtility
             try
             {
                 ProcessStartInfo myViewResetStartInfo = new ProcessStartInfo();
-                Process mResetProcess = new Process();
+                Process viewResetProcess = new Process();
                 myViewResetStartInfo.FileName = "ms-settings:recovery";
                 myViewResetStartInfo.UseShellExecute = true;
-                mResetProcess.StartInfo = myViewResetStartInfo;
-                mResetProcess.Start();
-                mResetProcess.Close();
+                viewResetProcess.StartInfo = myViewResetStartInfo;
+                viewResetProcess.Start();
+                viewResetProcess.Close();
 
                 string strAdmSettingFilePath =
                 Path.Combine(Environment.SystemDirectory, "SystemSettingsAdminFlows.exe");
 
                 // We need to wait a little between UI and function
-                Process[] sktask = Process.GetProcessesByName("SystemSettingsAdminFlows");
-                if (sktask.Length != 0)
+                Process[] adminFlowsProcesses = Process.GetProcessesByName("SystemSettingsAdminFlows");
+                if (adminFlowsProcesses.Length != 0)
                 {
                     LogUtil.Logger.Info("SystemSettingsAdminFlows already started, skip step2.\n");
                     return true;
@@ -45,7 +45,7 @@ namespace WeltaDor.ProductivityUtility
             }
             catch (Exception ex)
             {
-                LogUtil.Logger.Warn("UtilityProvider.ResetSysetm failed. " + ex.Message);
+                LogUtil.Logger.Warn("UtilityProvider.ResetSystem failed. " + ex.Message);
             }
             return false;
         }
